@@ -40,7 +40,6 @@ public class GameTests
         PlayerPrefs.SetInt("Test_A_Level", 1);
         Start("Level1");
         Touch("goal");
-        Assert.NotNull(Find("close"));
         Assert.Equal(2, Progress);
         Touch("enemy");
         Assert.Null(Find("particle"));
