@@ -27,8 +27,8 @@ public class PlayerControler : MonoBehaviour
         spawn = transform.position;
     }
 
-    // Update is called once per frame
-    void Update()
+    // Called once per physics step
+    void FixedUpdate()
     {
          input = new Vector3(Input.GetAxisRaw("Horizontal"), 0, Input.GetAxisRaw("Vertical"));
          // Force is only added while speed is at most 5, capping how fast input can push the ball.
@@ -58,7 +58,7 @@ public class PlayerControler : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        if(other.transform.tag == "Goal")
+        if(other.transform.tag == "Goal" && !finished)
         {
             
             int levelReached = PlayerPrefs.GetInt("Test_A_Level",1);

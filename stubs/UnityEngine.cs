@@ -198,6 +198,7 @@ namespace UnityEngine
             Start();
             Each("Update");
             Live<MonoBehaviour>().ForEach(b => b.routines.RemoveAll(r => !r.MoveNext()));
+            Each("FixedUpdate");
             foreach (var rb in Live<Rigidbody>())
             {
                 Vector3 p = rb.transform.position + rb.velocity * Time.deltaTime;

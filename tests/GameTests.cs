@@ -40,9 +40,10 @@ public class GameTests
         PlayerPrefs.SetInt("Test_A_Level", 1);
         Start("Level1");
         Touch("goal");
-        Assert.Equal(2, Progress);
         Touch("enemy");
         Assert.Null(Find("particle"));
+        Touch("goal");
+        Assert.Equal(2, Progress);
         PlayerPrefs.SetInt("Test_A_Level", 3);
         Start("Level1");
         Touch("goal");
