@@ -38,10 +38,10 @@ public class MenuBackgroundControler : MonoBehaviour
         // Only objects tagged "Enemy" reset this ball; other hits are ignored.
         if(collision.transform.tag == "Enemy")
         {
-            Dei();
+            Die();
         }
     }
-    void Dei()
+    void Die()
     {
         // The particle is spawned at the death position before the teleport back.
         Instantiate(deathpartic,transform.position,Quaternion.identity);

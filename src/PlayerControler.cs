@@ -42,7 +42,7 @@ public class PlayerControler : MonoBehaviour
         // Falling below minus maxdestroyhight counts as a death.
         if(transform.position.y < -maxdestroyhight)
         {
-            Dei();
+            Die();
         }
     }
 
@@ -52,7 +52,7 @@ public class PlayerControler : MonoBehaviour
         {
           // After the goal is reached, enemies no longer reset the ball.
           if(finished) return;
-          Dei();
+          Die();
         }
 
     }
@@ -72,7 +72,7 @@ public class PlayerControler : MonoBehaviour
             finished = true;
         }
     }
-    void Dei()
+    void Die()
     {
             Instantiate(deathpartic,transform.position,Quaternion.identity);
             // Only position is reset; the rigidbody keeps its velocity.
